@@ -137,10 +137,13 @@ namespace BvipOpcConfig
             this.dvEntries.MultiSelect = false;
             this.dvEntries.Name = "dvEntries";
             this.dvEntries.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.True;
+            this.dvEntries.ShowCellToolTips = false;
             this.dvEntries.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dvEntries.StandardTab = true;
             this.dvEntries.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dvEntries_CellClick);
             this.dvEntries.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dvEntries_CellClick);
+            this.dvEntries.ColumnHeaderMouseClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dvEntries_ColumnHeaderMouseClick);
+            this.dvEntries.CellMouseEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.dvEntries_CellMouseEnter);
             this.dvEntries.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dvEntries_CellFormatting);
             this.dvEntries.SelectionChanged += new System.EventHandler(this.dvEntries_SelectionChanged);
             this.dvEntries.SortCompare += new System.Windows.Forms.DataGridViewSortCompareEventHandler(this.dvEntries_SortCompare);

@@ -96,11 +96,12 @@ namespace BvipOpcConfig
         {
             deviceScan.ScanDevices(ref deviceDetails);
 
-            if (scanCameraNames)
-                ScanCameraNames();
-
             foreach (CommonTypes.deviceProps device in deviceDetails)
                 addDeviceToView(device);
+
+            // After the rows exist, so that their camera tooltips can be set.
+            if (scanCameraNames)
+                ScanCameraNames();
 
             setLblHeaderScan(String.Format(Resource.messNumberOfDevicesFound, deviceDetails.Count));
             // Rows added for already existing devices start unselected, so the button state is
@@ -172,7 +173,8 @@ namespace BvipOpcConfig
 
             for (int i = 0; i < dvEntries.Columns.Count; i++)
             {
-                dvEntries.Columns[i].SortMode = DataGridViewColumnSortMode.Automatic;
+                // Sorted in dvEntries_ColumnHeaderMouseClick, as Mono's automatic sort skips SortCompare.
+                dvEntries.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic;
                 // Every column is read-only, so the checkbox changes only through
                 // dvEntries_CellClick.
                 if (i >= 0)
@@ -465,6 +467,28 @@ namespace BvipOpcConfig
                 }
             }
             deviceDetails = sortedList;
+        }
+
+        private void dvEntries_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            DataGridViewColumn column = dvEntries.Columns[e.ColumnIndex];
+            int direction = column.HeaderCell.SortGlyphDirection == SortOrder.Ascending ? -1 : 1;
+            dvEntries.Sort(Comparer<DataGridViewRow>.Create((row1, row2) =>
+            {
+                DataGridViewSortCompareEventArgs args = new DataGridViewSortCompareEventArgs(column, row1.Cells[column.Index].Value, row2.Cells[column.Index].Value, row1.Index, row2.Index);
+                dvEntries_SortCompare(dvEntries, args);
+                return direction * args.SortResult;
+            }));
+            foreach (DataGridViewColumn col in dvEntries.Columns)
+                col.HeaderCell.SortGlyphDirection = SortOrder.None;
+            column.HeaderCell.SortGlyphDirection = direction > 0 ? SortOrder.Ascending : SortOrder.Descending;
+        }
+
+        private void dvEntries_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
+        {
+            // Mono's grid shows no cell tooltips, so the form's tooltip shows the cell's text.
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
+                toolTipNameFormat.SetToolTip(dvEntries, dvEntries.Rows[e.RowIndex].Cells[e.ColumnIndex].ToolTipText);
         }
 
         private void dvEntries_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
