@@ -32,7 +32,7 @@ namespace BvipOpcConfig.Tests
 
         /// <summary>
         /// Presses the main window's scan button and runs act while the scanner is shown; each
-        /// other dialog is handed to answerDialog (login dialogs) or closed, its message kept in messages.
+        /// login dialog is handed to answerLogin and each other dialog closed, its message kept in messages.
         /// </summary>
         public static void WithScanner(StartForm start, Action<ScannerBVIP> act, List<string> messages = null, Action<UnknownDeviceUserAcnt> answerLogin = null)
         {
