@@ -18,9 +18,9 @@ namespace DeviceScanLib
             return doc.SelectNodes("/Devices/Device").Cast<XmlElement>().ToList();
         }
 
-        public static XmlElement Find(string ip)
+        public static XmlElement Find(List<XmlElement> devices, string ip)
         {
-            return Load().FirstOrDefault(device => device.GetAttribute("ip") == ip);
+            return devices.FirstOrDefault(device => device.GetAttribute("ip") == ip);
         }
     }
 
@@ -48,10 +48,11 @@ namespace DeviceScanLib
                 device.hwType = found[i].GetAttribute("hwType");
                 device.dynamicName = found[i].GetAttribute("dynamicName");
                 XmlElement type = (XmlElement)appConfig.SelectSingleNode("//DeviceProperties/DeviceType[@typeNumer = '" + device.hwType + "']");
-                device.name = type == null ? "--" : type.GetAttribute("name");
-                device.TxRx = type == null ? "--" : type.GetAttribute("TxRx");
-                device.props = type == null ? "--" : type.GetAttribute("props");
-                device.ioNumbers = type == null ? "--" : type.GetAttribute("ioNumbers");
+                Func<string, string> typeValue = attribute => type == null ? "--" : type.GetAttribute(attribute);
+                device.name = typeValue("name");
+                device.TxRx = typeValue("TxRx");
+                device.props = typeValue("props");
+                device.ioNumbers = typeValue("ioNumbers");
                 devices.Add(device);
             }
             OnStatus(100, found.Count + " devices scanned");
@@ -60,9 +61,10 @@ namespace DeviceScanLib
         public int ScanCameraNames(ref List<deviceProps> devices)
         {
             int count = 0;
+            List<XmlElement> network = NetworkDevices.Load();
             foreach (deviceProps device in devices)
             {
-                XmlElement found = NetworkDevices.Find(device.ip);
+                XmlElement found = NetworkDevices.Find(network, device.ip);
                 if (found == null)
                     continue;
                 device.cameraNames = found.SelectNodes("Camera").Cast<XmlNode>().Select(camera => camera.InnerText).ToArray();
@@ -101,7 +103,7 @@ namespace DeviceScanLib
     {
         public bool IsPasswordProtectedDevice(string ip)
         {
-            XmlElement device = NetworkDevices.Find(ip);
+            XmlElement device = NetworkDevices.Find(NetworkDevices.Load(), ip);
             return device != null && device.HasAttribute("login");
         }
 
@@ -110,7 +112,7 @@ namespace DeviceScanLib
         {
             int at = address.LastIndexOf('@');
             string login = at < 0 ? null : address.Substring(0, at);
-            XmlElement device = NetworkDevices.Find(address.Substring(at + 1));
+            XmlElement device = NetworkDevices.Find(NetworkDevices.Load(), address.Substring(at + 1));
             if (device == null)
                 return new DeviceTypeInfo { Error = "No device answers at " + address.Substring(at + 1) };
             if (device.HasAttribute("login") && device.GetAttribute("login") != login)
