@@ -294,8 +294,9 @@ namespace BvipOpcConfig
             if ((bool)dvEntries.CurrentRow.Cells["Selection"].Value)
             {
                 // Selecting an unknown device queries its type, which may ask for credentials.
+                // A cancelled or failed query leaves the row unselected.
                 if (!IsKnownDevice(dvEntries.CurrentRow.Cells["HW_Type"].Value.ToString()))
-                    UpdateUnknowDeviceDetails(e.RowIndex);
+                    dvEntries.CurrentRow.Cells["Selection"].Value = UpdateUnknowDeviceDetails(e.RowIndex);
                
                 else if ((dvEntries.CurrentRow.Cells["Device_Type"].Value.ToString() == "--") &&
                     (dvEntries.CurrentRow.Cells["HW_Type"].Value.ToString() != "99999"))
@@ -680,10 +681,10 @@ namespace BvipOpcConfig
                 myStreamWriter = new System.IO.StreamWriter(myFileStr);
                 myStreamWriter.Write(content);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // Write errors are shown here and not rethrown to the caller.
-                MessageBox.Show(this, ex.Message);
+                // Write errors are rethrown, so the caller shows them instead of its success message.
+                throw;
             }
             finally
             {

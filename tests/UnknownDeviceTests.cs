@@ -44,12 +44,17 @@ namespace BvipOpcConfig.Tests
             List<string> messages = new List<string>();
             using (StartForm start = Ui.ShowStartForm())
             {
-                Ui.WithScanner(start, scanner => Ui.ClickRow(scanner, "127.0.0.12"), messages, Login("service", "wrong"));
+                Ui.WithScanner(start, scanner =>
+                {
+                    Ui.ClickRow(scanner, "127.0.0.12");
+                    Assert.False(Ui.Selected(scanner, "127.0.0.12"));
+                }, messages, Login("service", "wrong"));
                 Assert.Equal(new[] { Resource.UnknownDeviceAuthFail }, messages);
                 Ui.WithScanner(start, scanner =>
                 {
                     Ui.ClickRow(scanner, "127.0.0.12");
                     Assert.Equal("--", Ui.Row(scanner, "127.0.0.12").Cells["Device_Type"].Value);
+                    Assert.False(Ui.Selected(scanner, "127.0.0.12"));
                 }, messages, Login("service", null));
                 Assert.Single(messages);
                 Assert.Null(start.AppConfigDoc.SelectSingleNode("//DeviceProperties/DeviceType[@typeNumer='500']"));
