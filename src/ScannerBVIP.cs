@@ -58,7 +58,7 @@ namespace BvipOpcConfig
                 {
                     if (IsKnownDevice(dvEntries.Rows[i].Cells["HW_Type"].Value.ToString()))
                     {
-                        if (((bool)dvEntries.Rows[i].Cells["Selection"].Value) == true)
+                        if ((bool)dvEntries.Rows[i].Cells["Selection"].Value)
                             numRowsSelected += 1;
                         else
                             numRowsDeselected += 1;
@@ -74,14 +74,14 @@ namespace BvipOpcConfig
                     {
                         // Selecting all leaves unknown devices unselected, since their type must
                         // be queried one by one in CellClick.
-                        if ((value == true) && (!(IsKnownDevice(dvEntries.Rows[i].Cells["HW_Type"].Value.ToString()))))
+                        if (value && !IsKnownDevice(dvEntries.Rows[i].Cells["HW_Type"].Value.ToString()))
                             dvEntries.Rows[i].Cells["Selection"].Value = false;
                         else
                             dvEntries.Rows[i].Cells["Selection"].Value = value;
 
                         // A selected row whose Device_Type is "--" is refreshed from the
                         // configuration, except for HW_Type "99999".
-                        if ((value == true) &&
+                        if (value &&
                             (dvEntries.Rows[i].Cells["Device_Type"].Value.ToString() == "--") &&
                             (dvEntries.Rows[i].Cells["HW_Type"].Value.ToString() != "99999"))
                             UpdateFromRecentList(i);
@@ -177,8 +177,7 @@ namespace BvipOpcConfig
                 dvEntries.Columns[i].SortMode = DataGridViewColumnSortMode.Programmatic;
                 // Every column is read-only, so the checkbox changes only through
                 // dvEntries_CellClick.
-                if (i >= 0)
-                    dvEntries.Columns[i].ReadOnly = true;
+                dvEntries.Columns[i].ReadOnly = true;
 
                 if (i < ( dvEntries.Columns.Count - 1))
                     dvEntries.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
@@ -188,7 +187,7 @@ namespace BvipOpcConfig
         public CommonTypes.deviceProps GetSelectedDevice(int deviceIndex)
         {
             CommonTypes.deviceProps selectedDevice = null;
-            var matchingDevices = deviceDetails.Cast<CommonTypes.deviceProps>()
+            var matchingDevices = deviceDetails
                 .Where(device => device.ip == dvEntries.Rows[deviceIndex].Cells["IP"].Value.ToString() && device.hwType == dvEntries.Rows[deviceIndex].Cells["HW_Type"].Value.ToString());
             
             if (matchingDevices.Count() >= 1)
@@ -247,7 +246,6 @@ namespace BvipOpcConfig
         private void dvEntries_SelectionChanged(object sender, EventArgs e)
         {
             dvEntries.CurrentRow.Selected = false;
-            return;
         }
 
         private void btnScanCamNames_Click(object sender, EventArgs e)
@@ -364,11 +362,7 @@ namespace BvipOpcConfig
                         string ip = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].ip);
                         string info = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].name);
                         string info2 = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].props);
-                        string ipPort = "";
-                        if (ip.Split('.').Length > 2)
-                            ipPort = ip.Split('.')[3];
-
-                        text += "<tr><td class=text>" + ((int)(i + 1)).ToString() + "</td><td class=text>" + info + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
+                        text += "<tr><td class=text>" + (i + 1).ToString() + "</td><td class=text>" + info + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
                         text += "<td class=text>" + info2 + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
                         text += "<td><a target='_blank' href='http://" + ip + "' class=link>" + ip + "</a>&nbsp;&nbsp;&nbsp;&nbsp;</td>";
                         text += "<td><a target='_blank'  href='http://" + ip + "/settingsmain.htm' class=link>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;Settings</a></td></tr>";
@@ -435,14 +429,10 @@ namespace BvipOpcConfig
 
         private bool IsKnownDevice(string HardwareType)
         {
-            bool knownDevice = true;
-
             // HardwareType is inserted into the XPath unquoted and compared with the typeNumer
             // attribute, as spelled here.
             System.Xml.XmlNodeList listtype = parentForm.AppConfigDoc.SelectNodes("//DeviceProperties/DeviceType[@typeNumer = " + HardwareType + "]");
-            knownDevice = listtype.Count > 0;
-
-            return knownDevice;
+            return listtype.Count > 0;
         }
 
         internal class CompareClass : IComparer<CommonTypes.deviceProps>
@@ -594,8 +584,7 @@ namespace BvipOpcConfig
                     {
                         // A device error is thrown so that it shares the catch below, where the
                         // text "AuthFail" selects the login message.
-                        Exception exp = new Exception(deviceInfo.Error);
-                        throw exp;
+                        throw new Exception(deviceInfo.Error);
                     }
                     // The configuration must be updated before UpdateGrid, which reads the new
                     // type from it.
@@ -638,8 +627,7 @@ namespace BvipOpcConfig
 
         private DeviceScanLib.UnknownDeviceAuthInfo CheckForPasswordProtectedDevice(string ipstring)
         {
-            DeviceScanLib.UnknownDeviceAuthInfo authInfo;
-            authInfo = new DeviceScanLib.UnknownDeviceAuthInfo();
+            DeviceScanLib.UnknownDeviceAuthInfo authInfo = new DeviceScanLib.UnknownDeviceAuthInfo();
 
             DeviceScanLib.UnknownDeviceScan deviceInfo = new DeviceScanLib.UnknownDeviceScan();
             authInfo.IsPasswordProtected = deviceInfo.IsPasswordProtectedDevice(ipstring);
@@ -666,7 +654,8 @@ namespace BvipOpcConfig
             return word;
         }
 
-        // write text string text into the file path
+        // write text string text into the file path; write errors reach the caller, which shows them
+        // instead of its success message
         private void writeTextToDisk(string path, string content)
         {
             System.IO.FileStream myFileStr = null;
@@ -681,11 +670,6 @@ namespace BvipOpcConfig
                 myStreamWriter = new System.IO.StreamWriter(myFileStr);
                 myStreamWriter.Write(content);
             }
-            catch (Exception)
-            {
-                // Write errors are rethrown, so the caller shows them instead of its success message.
-                throw;
-            }
             finally
             {
                 if (myStreamWriter != null)
@@ -693,7 +677,6 @@ namespace BvipOpcConfig
                 if (myFileStr != null)
                     myFileStr.Close();
             }
-            return;
         }
         #endregion Helper...
     }
