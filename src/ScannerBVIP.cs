@@ -169,7 +169,7 @@ namespace BvipOpcConfig
             dvEntries.Columns.Add("Device_Name", resultHeader[5]);
             dvEntries.Columns.Add("Properties", resultHeader[6]);
             dvEntries.Columns.Add("Cams_I_Relay_O", resultHeader[7]);
-            dvEntries.Columns[0].Width = 20;
+            dvEntries.Columns["Selection"].Width = 20;
 
             for (int i = 0; i < dvEntries.Columns.Count; i++)
             {
@@ -202,7 +202,7 @@ namespace BvipOpcConfig
 
 			for (int i = 0; i < dvEntries.Rows.Count; i++)
 			{
-                if ((bool)dvEntries.Rows[i].Cells[0].Value)
+                if ((bool)dvEntries.Rows[i].Cells["Selection"].Value)
                 {
                     CommonTypes.deviceProps selectedDevice = GetSelectedDevice(i);
                     if (selectedDevice != null)
@@ -451,7 +451,7 @@ namespace BvipOpcConfig
             {
                 foreach (CommonTypes.deviceProps device in this.deviceDetails)
                 {
-                    if (device.ip == row.Cells["ip"].Value.ToString())
+                    if (device.ip == row.Cells["IP"].Value.ToString())
                     {
                         sortedList.Add(device);
                     }
