@@ -260,10 +260,10 @@ namespace BvipOpcConfig
 
         private void ScanCameraNames()
         {
-            int num = deviceScan.ScanCameraNames(ref deviceDetails);
+            int cameraCount = deviceScan.ScanCameraNames(ref deviceDetails);
             SetToolTipForCameraNames();
             // The tooltip shows the number of cameras the scan returned.
-            toolTipNameFormat.SetToolTip(btnScanCamNames, Resource.btnFoundCameras + num.ToString());
+            toolTipNameFormat.SetToolTip(btnScanCamNames, Resource.btnFoundCameras + cameraCount.ToString());
             btnScanCamNames.Enabled = false;
         }
 
@@ -331,11 +331,11 @@ namespace BvipOpcConfig
                     {
                         string ip = this.deviceDetails[i].ip;
                         string info = this.deviceDetails[i].name + "-" + this.deviceDetails[i].props;
-                        string ipPort = "";
+                        string lastOctet = "";
                         if (ip.Split('.').Length > 2)
-                            ipPort = ip.Split('.')[3];
+                            lastOctet = ip.Split('.')[3];
 
-                        text += "\tBVIP" + ipPort + " 1\t\thttp://" + ip + "?Type=BVIP&info=" + info + "\r\n";
+                        text += "\tBVIP" + lastOctet + " 1\t\thttp://" + ip + "?Type=BVIP&info=" + info + "\r\n";
                     }
 
                     writeTextToDisk(@"c:\bvipCameras.txt", text);
@@ -360,10 +360,10 @@ namespace BvipOpcConfig
                         // All values are HTML-encoded before being inserted into the page. The
                         // first column numbers the rows from 1.
                         string ip = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].ip);
-                        string info = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].name);
-                        string info2 = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].props);
-                        text += "<tr><td class=text>" + (i + 1).ToString() + "</td><td class=text>" + info + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
-                        text += "<td class=text>" + info2 + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
+                        string name = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].name);
+                        string props = System.Net.WebUtility.HtmlEncode(this.deviceDetails[i].props);
+                        text += "<tr><td class=text>" + (i + 1).ToString() + "</td><td class=text>" + name + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
+                        text += "<td class=text>" + props + "&nbsp;&nbsp;&nbsp;&nbsp;</td>";
                         text += "<td><a target='_blank' href='http://" + ip + "' class=link>" + ip + "</a>&nbsp;&nbsp;&nbsp;&nbsp;</td>";
                         text += "<td><a target='_blank'  href='http://" + ip + "/settingsmain.htm' class=link>&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;Settings</a></td></tr>";
                     }
@@ -561,7 +561,7 @@ namespace BvipOpcConfig
         
         private bool UpdateUnknowDeviceDetails(int SelectedRowIndex)
         {
-            bool cancelstatus = true;
+            bool updated = true;
             try
             {
                 UnknownDeviceHelper deviceHelper = new UnknownDeviceHelper();
@@ -592,7 +592,7 @@ namespace BvipOpcConfig
                     UpdateGrid(SelectedRowIndex, deviceHelper, selectedDevice);
                 }
                 else
-                    cancelstatus = false;
+                    updated = false;
             }
             catch (Exception ex)
             {
@@ -606,9 +606,9 @@ namespace BvipOpcConfig
                     MessageBox.Show(Resource.UnknownDeviceError, Resource.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);                    
                 }
                 BisLogger.Instance.WriteError(Message);
-                cancelstatus = false;
+                updated = false;
             }
-            return cancelstatus;
+            return updated;
         }
 
         private void UpdateGrid(int SelectedRowIndex, UnknownDeviceHelper deviceHelper, CommonTypes.deviceProps deviceProps)
@@ -629,8 +629,8 @@ namespace BvipOpcConfig
         {
             DeviceScanLib.UnknownDeviceAuthInfo authInfo = new DeviceScanLib.UnknownDeviceAuthInfo();
 
-            DeviceScanLib.UnknownDeviceScan deviceInfo = new DeviceScanLib.UnknownDeviceScan();
-            authInfo.IsPasswordProtected = deviceInfo.IsPasswordProtectedDevice(ipstring);
+            DeviceScanLib.UnknownDeviceScan scan = new DeviceScanLib.UnknownDeviceScan();
+            authInfo.IsPasswordProtected = scan.IsPasswordProtectedDevice(ipstring);
 
             // For an unprotected device no dialog is shown and IsCancel is not set here.
             if (authInfo.IsPasswordProtected)
@@ -646,10 +646,10 @@ namespace BvipOpcConfig
         }
 
         // pad the word with dots up to the given length
-        private string fillWithSpaces(int spaces, string word)
+        private string fillWithDots(int length, string word)
         {
-            if (word.Length < spaces)
-                for (int i = word.Length; i < spaces; i++)
+            if (word.Length < length)
+                for (int i = word.Length; i < length; i++)
                     word += ".";
             return word;
         }
